@@ -1,4 +1,14 @@
 namespace TaltaVo {
+    internal static class Program {
+        /// <summary>
+        /// The adapter dialog opens from MainWindow's constructor, before the main window shows.
+        /// </summary>
+        [STAThread]
+        static void Main() {
+            ApplicationConfiguration.Initialize();
+            Application.Run(new MainWindow());
+        }
+    }
     internal static class ApplicationConfiguration {
         /// <summary>
         /// These calls must run before the first window is created.
@@ -6,7 +16,9 @@ namespace TaltaVo {
         public static void Initialize() {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+#if NET
             Application.SetHighDpiMode(HighDpiMode.SystemAware);
+#endif
         }
     }
 }

@@ -331,7 +331,7 @@ namespace TaltaVo
             if (is1Data.Contains("Redundant Data"))
             {
                 _isRedundant = true;
-                _redundantSerialNumber = extractInfoFromTelegram(is1Data, "Serial No", is1Data.IndexOf("Redundant Data"));
+                _redundantSerialNumber = decodeSerialNumber(extractInfoFromTelegram(is1Data, "Serial No", is1Data.IndexOf("Redundant Data")));
             }
             _rand = extractInfoFromTelegram(is1Data, "RAND");
             _new = false;

@@ -545,6 +545,9 @@ namespace TaltaVo
                     NtpIpServer2 = newIs1Station.NtpIpServer2;
                     NtpIpServer3 = newIs1Station.NtpIpServer3;
                     NtpIpServer4 = newIs1Station.NtpIpServer4;
+                    TimeZone = newIs1Station.TimeZone;
+                    DaySaveTimeStart = newIs1Station.DaySaveTimeStart;
+                    DaySaveTimeEnd = newIs1Station.DaySaveTimeEnd;
                     Hours = newIs1Station.Hours;
                     Minutes = newIs1Station.Minutes;
                     Seconds = newIs1Station.Seconds;

@@ -529,12 +529,13 @@ namespace TaltaVo
 
         private void dgvStations_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
         {
-            // A right click selects the cell under the pointer before the context menu opens.
+            // A right click makes the cell under the pointer current before the context menu
+            // opens, since the menu's items act on the current cell.
             if (e.Button == MouseButtons.Right && e.RowIndex >= 0)
             {
                 if (e.ColumnIndex >= 0)
                 {
-                    dgvStations.Rows[e.RowIndex].Cells[e.ColumnIndex].Selected = true;
+                    dgvStations.CurrentCell = dgvStations.Rows[e.RowIndex].Cells[e.ColumnIndex];
                 }
             }
         }

@@ -494,7 +494,14 @@ namespace TaltaVo
                             FileName = folderBrowserDialog.SelectedPath,
                             UseShellExecute = true
                         };
-                        Process.Start(startInfo);
+                        try
+                        {
+                            Process.Start(startInfo);
+                        }
+                        catch (Exception)
+                        {
+                            Constants.Error("Error occured while opening folder!");
+                        }
                     }
                     else if (_is1Station.SameSubnet && _is1Station.SwVersion.CompareTo("V1.0.22-0001") >= 0)
                     {
@@ -505,7 +512,14 @@ namespace TaltaVo
                             FileName = folderBrowserDialog.SelectedPath,
                             UseShellExecute = true
                         };
-                        Process.Start(startInfo);
+                        try
+                        {
+                            Process.Start(startInfo);
+                        }
+                        catch (Exception)
+                        {
+                            Constants.Error("Error occured while opening folder!");
+                        }
                     }
                     else
                     {

@@ -22,6 +22,8 @@ up)
     ip addr add 10.98.0.1/24 dev $PC
     ip link set $PC up
     ip netns exec $NS ip link set lo up
+    # A station that moves drops its old address; the others in that subnet stay.
+    ip netns exec $NS sysctl -qw net.ipv4.conf.$FAR.promote_secondaries=1
     for address in $(grep -oE '"(IP-SB address|IP-Addr Service)": "[0-9.]+"' stations.json | grep -oE '[0-9]+(\.[0-9]+){3}'); do
         ip netns exec $NS ip addr add $address/24 dev $FAR
         # Stations outside 10.98.0.0/24 are routed through the pair as well.

@@ -3,7 +3,9 @@
 // stations.json and answers the JSON protocol (new stations, multicast 239.255.98.2:9802), the
 // plain-text protocol (old stations, UDP 9800, answers to port 9801) and each station's webserver
 // on port 80 of its IP-SB address. Run it inside the network that stubs/network.sh makes.
+using System.Diagnostics;
 using System.Net;
+using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Text;
 using System.Text.Json;
@@ -17,7 +19,7 @@ namespace TaltaVo.Stubs
     internal static class Program
     {
         private static string password = "";
-        private static readonly List<Station> stations = new();
+        internal static readonly List<Station> stations = new();
 
         /// <summary>
         /// Arguments: the password that new stations accept, then the stations file.
@@ -123,7 +125,8 @@ namespace TaltaVo.Stubs
         private JsonObject fields;
         private readonly List<(DateTime time, string text)> log = new();
         private TimeSpan clockOffset = TimeSpan.Zero;
-        private readonly UdpClient sender;
+        private UdpClient sender;
+        private HttpListener? webserver;
         private static readonly Random random = new();
 
         public Station(JsonObject entry)
@@ -146,7 +149,7 @@ namespace TaltaVo.Stubs
 
         public void send(byte[] packet, IPEndPoint remote)
         {
-            lock (sender) sender.Send(packet, packet.Length, remote);
+            lock (this) sender.Send(packet, packet.Length, remote);
         }
 
         private void addLog(string text)
@@ -161,6 +164,7 @@ namespace TaltaVo.Stubs
         /// </summary>
         public JsonObject handle(is1Cmds cmd, JsonObject data, string password)
         {
+            string ipSb = IpSb;
             int result = 0;
             string error = "";
             switch (cmd)
@@ -221,9 +225,35 @@ namespace TaltaVo.Stubs
                     addLog(result == 0 ? "Password accepted" : "Wrong password");
                     break;
             }
+            if (IpSb != ipSb) moveFrom(ipSb);
             data["Result"] = result;
             data["Error"] = error;
             return data;
+        }
+
+        /// <summary>
+        /// Takes the new IP-SB address in the namespace in place of the old one, as a device does,
+        /// and sends and serves its webserver from there.
+        /// </summary>
+        private void moveFrom(string ipSb)
+        {
+            string device = NetworkInterface.GetAllNetworkInterfaces().First(x => x.GetIPProperties().UnicastAddresses.Any(y => y.Address.ToString() == ipSb)).Name;
+            ip($"addr add {IpSb}/24 dev {device}");
+            if (!Program.stations.Exists(x => x != this && x.IpSb == ipSb)) ip($"addr del {ipSb}/24 dev {device}");
+            UdpClient moved = new(new IPEndPoint(IPAddress.Parse(IpSb), 0));
+            lock (this)
+            {
+                sender.Close();
+                sender = moved;
+            }
+            webserver?.Stop();
+            new Thread(serveWebserver) { IsBackground = true }.Start();
+            addLog($"Moved from {ipSb} to {IpSb}");
+        }
+
+        private static void ip(string arguments)
+        {
+            Process.Start(new ProcessStartInfo("ip", arguments) { UseShellExecute = false })!.WaitForExit();
         }
 
         /// <summary>
@@ -298,7 +328,12 @@ namespace TaltaVo.Stubs
             if (command.StartsWith("Reboot")) return "Rebooting\n";
             if (command.StartsWith("Get Process Versions")) return entry["Firmware"]?.ToString() + "\n";
             if (command.StartsWith("Check Data_Exchange")) return (bool?)entry["Data_Exchange"] == true ? "Data_Exchange: Enabled\n" : "Data_Exchange: Disabled\n";
-            if (command.StartsWith("Reset Recovery Status")) return "Boot to Application Linux\n";
+            if (command.StartsWith("Reset Recovery Status"))
+            {
+                // The next telegram is the application's, with its version and protocol.
+                foreach (KeyValuePair<string, JsonNode?> pair in (JsonObject?)entry["Application"] ?? new JsonObject()) fields[pair.Key] = pair.Value?.DeepClone();
+                return "Boot to Application Linux\n";
+            }
             if (command.StartsWith("Blink: "))
             {
                 string time = command.Substring(7).TrimEnd('\n');
@@ -311,11 +346,13 @@ namespace TaltaVo.Stubs
             }
             if (command.StartsWith("Change_IP:"))
             {
+                string ipSb = IpSb;
                 foreach (string line in command.Split('\n').Skip(1).Where(x => x.Contains(":\t")))
                 {
                     string[] pair = line.Split(new[] { ":\t" }, 2, StringSplitOptions.None);
                     if (fields.ContainsKey(pair[0])) fields[pair[0]] = pair[1];
                 }
+                if (IpSb != ipSb) moveFrom(ipSb);
                 return $"RAND: {Rand}\nIP settings changed\n";
             }
             return null;
@@ -331,7 +368,8 @@ namespace TaltaVo.Stubs
             HttpListener listener = new();
             listener.Prefixes.Add($"http://{IpSb}:80/");
             listener.Start();
-            while (true)
+            webserver = listener;
+            while (listener.IsListening)
             {
                 try
                 {
@@ -386,7 +424,7 @@ namespace TaltaVo.Stubs
                 }
                 catch (Exception exception)
                 {
-                    Console.Error.WriteLine($"Web request to {IpSb} failed: {exception.Message}");
+                    if (listener.IsListening) Console.Error.WriteLine($"Web request to {IpSb} failed: {exception.Message}");
                 }
             }
         }

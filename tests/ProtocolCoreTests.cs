@@ -1,5 +1,4 @@
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Text.Json;
 using System.Text.Json.Nodes;
@@ -109,27 +108,11 @@ namespace TaltaVo.Tests
         public void RequestLogFileReceivesTheWholeFile()
         {
             byte[] file = Enumerable.Range(0, 2500).Select(i => (byte)(i * 7)).ToArray();
-            using UdpClient station = new();
-            station.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
-            station.Client.Bind(new IPEndPoint(IPAddress.Any, 9811));
-            station.JoinMulticastGroup(Constants.Is1MulticastAddress, IPAddress.Loopback);
-            string request = "";
-            Task sender = Task.Run(() =>
-            {
-                IPEndPoint remote = new(IPAddress.Any, 0);
-                request = Encoding.UTF8.GetString(station.Receive(ref remote));
-                List<byte[]> packets = new() { BitConverter.GetBytes(0u).Concat(BitConverter.GetBytes((uint)file.Length)).ToArray() };
-                for (int i = 0; i * 1024 < file.Length; i++) packets.Add(BitConverter.GetBytes((uint)i + 1).Concat(file.Skip(i * 1024).Take(1024)).ToArray());
-                foreach (byte[] packet in packets)
-                {
-                    Thread.Sleep(5);
-                    station.Send(packet, packet.Length, remote);
-                }
-            });
+            Task<string> request = Responder.LogFile(file, 9811);
 
             Responder.Station().requestLogFile(out List<byte> logfile, 9811);
 
-            Assert.Equal("123456\0", request);
+            Assert.Equal("123456\0", request.Result);
             Assert.Equal(file, logfile.ToArray());
         }
     }

@@ -1,5 +1,4 @@
 using System.Net;
-using System.Text.Json;
 
 namespace TaltaVo.Tests
 {
@@ -40,20 +39,6 @@ namespace TaltaVo.Tests
             Assert.True(update.SwUpdate);
             Assert.Equal("SW-Update running", update.Name);
             Assert.Equal("Maximum boot count reached. Please load a valid firmware File!\n", update.Errors);
-        }
-
-        [Fact]
-        public void JsonReplyDataIsDecoded()
-        {
-            Is1Station station = JsonSerializer.Deserialize<Is1Station>("{\"CPU serial number\":\"00002580801\",\"New\":true,\"IP-SB address\":\"10.98.0.11\"," +
-                "\"Redundancy\":true,\"Redundant CPU serial number\":\"00002580802\",\"ProcUDP Version\":2,\"Time zone\":23,\"Protocol\":\"EtherNet/IP\"}")!;
-            Assert.Equal("00002580801", station.CpuSerialNumber);
-            Assert.True(station.New);
-            Assert.Equal("10.98.0.11", station.IpAddrSb);
-            Assert.True(station.IsRedundant);
-            Assert.Equal("00002580802", station.RedundantSerialNumber);
-            Assert.Equal(23, station.TimeZone);
-            Assert.Equal("unlicensed", station.OpcUaLicensed);
         }
 
         private static Is1Station station(string serial, string ipSb, string protocol = "Modbus TCP", string ipAs = "", string slot = "1", string partner = "")

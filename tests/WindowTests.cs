@@ -33,7 +33,7 @@ namespace TaltaVo.Tests
         }
 
         [Fact]
-        public void PasswordWindowWithoutAnAnswerStaysShut()
+        public void PasswordWindowStaysShutOnAnAnswerWithoutAResult()
         {
             using Responder responder = new(request => new[] { Responder.Reply(request, request["Target"]!.GetValue<string>(), JsonValue.Create("busy")!) });
             using PasswordWindow window = new(Responder.Station(), new Point(400, 300));

@@ -163,8 +163,12 @@ namespace TaltaVo.Tests
                 return;
             }
             T field<T>(string name) => (T)typeof(FileDialog).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(dialog)!;
+            // The dialog goes to the path's folder first, as Open checks the folder that it shows, which may
+            // be a remembered one that is gone. Open runs after this tick, so that Closing answers its boxes.
+            object view = field<object>("mwfFileView");
+            view.GetType().GetMethod("ChangeDirectory", new[] { typeof(object), typeof(string) })!.Invoke(view, new object?[] { null, Path.GetDirectoryName(path) });
             field<ComboBox>("fileNameComboBox").Text = path;
-            field<Button>("openSaveButton").PerformClick();
+            form.BeginInvoke(new Action(field<Button>("openSaveButton").PerformClick));
         }
 
         /// <summary>

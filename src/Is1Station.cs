@@ -311,9 +311,11 @@ namespace TaltaVo
                 _swUpdate = true;
                 _name = "SW-Update running";
             }
-            int hwRev = System.Convert.ToInt32(extractInfoFromTelegram(is1Data, "HW_REV"));
+            string hwRevStr = extractInfoFromTelegram(is1Data, "HW_REV");
+            int hwRev = 0;
+            if (hwRevStr.IsNotNullOrEmpty()) hwRev = System.Convert.ToInt32(hwRevStr);
             // Printable ASCII codes 33 to 126 are shown as a letter, e.g. 65 gives "Rev A". Any
-            // other value leaves the revision blank.
+            // other value, or a missing HW_REV, leaves the revision blank.
             if ((hwRev >= 33) && (hwRev <= 126))
             {
                 _hwRev = "Rev " + System.Convert.ToChar(hwRev);
@@ -541,10 +543,12 @@ namespace TaltaVo
                     OpcUaLicensed = newIs1Station.OpcUaLicensed;
                     OpcUaStatus = newIs1Station.OpcUaStatus;
                     NtpStatic = newIs1Station.NtpStatic;
+                    NtpAuto = newIs1Station.NtpAuto;
                     NtpIpServer1 = newIs1Station.NtpIpServer1;
                     NtpIpServer2 = newIs1Station.NtpIpServer2;
                     NtpIpServer3 = newIs1Station.NtpIpServer3;
                     NtpIpServer4 = newIs1Station.NtpIpServer4;
+                    TimeSyncPc = newIs1Station.TimeSyncPc;
                     TimeZone = newIs1Station.TimeZone;
                     DaySaveTimeStart = newIs1Station.DaySaveTimeStart;
                     DaySaveTimeEnd = newIs1Station.DaySaveTimeEnd;
@@ -726,7 +730,7 @@ namespace TaltaVo
                     aesCtr256.decrypt(out byte[] decChiper, data);
                     byte[] unData = Compression.decompress(decChiper);
 
-                    JsonElement tmp = JsonDocument.Parse(Encoding.ASCII.GetString(unData)).RootElement;
+                    JsonElement tmp = JsonDocument.Parse(Encoding.UTF8.GetString(unData)).RootElement;
                     string target = JsonSerializer.Deserialize<string>(tmp.GetProperty("Target"));
                     JsonElement tmpCmd = tmp.GetProperty("Cmd");
                     is1Cmds? rec_cmd = JsonSerializer.Deserialize<is1Cmds>(tmpCmd);
@@ -785,9 +789,15 @@ namespace TaltaVo
                 Thread.Sleep(50);
                 udpClient.Send(sendBytes, sendBytes.Length, BroadcastEndpoint);
 
-                rxTask.Wait();
-                udpClient.Close();
-                udpClient.Dispose();
+                try
+                {
+                    rxTask.Wait();
+                }
+                finally
+                {
+                    udpClient.Close();
+                    udpClient.Dispose();
+                }
                 logfile = answer;
             }
             catch (Exception)

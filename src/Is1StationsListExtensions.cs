@@ -141,7 +141,7 @@ internal static class Is1StationsListExtensions
 
             if (is1Station.Index != is1Stations.IndexOf(is1Station) - offset)
             {
-                offset = is1Stations.IndexOf(is1Station) - is1Station.Index;
+                offset++;
             }
 
             return;

@@ -39,6 +39,9 @@ namespace TaltaVo.Tests
             Assert.True(update.SwUpdate);
             Assert.Equal("SW-Update running", update.Name);
             Assert.Equal("Maximum boot count reached. Please load a valid firmware File!\n", update.Errors);
+
+            Is1Station noHwRev = new(telegram("000001002003007", "10.98.0.23", "6", "V1.0.25-0010", "0").Replace("HW_REV: 67\n", ""));
+            Assert.Equal(new[] { "00002580775", "" }, new[] { noHwRev.CpuSerialNumber, noHwRev.HwRev });
         }
 
         private static Is1Station station(string serial, string ipSb, string protocol = "Modbus TCP", string ipAs = "", string slot = "1", string partner = "")
@@ -99,6 +102,20 @@ namespace TaltaVo.Tests
             Assert.Equal(Color.Gray, rows[outside].DefaultCellStyle.BackColor);
             Assert.Equal("IP-SB address outside your subnet. You will not be able to access the webserver.\n", rows[outside].Cells[0].ToolTipText);
             Assert.Equal(new[] { "copy", "webserver" }, rows[outside].ContextMenuStrip!.Items.Cast<ToolStripItem>().Select(x => x.Name));
+
+            // A station that uses the pair's lower address stands between the partners, and the
+            // numbers after the pair still follow on.
+            Is1Station first = station("P1", "10.98.0.50", partner: "P2");
+            Is1Station between = station("X", "10.98.0.50");
+            Is1Station second = station("P2", "10.98.0.60", slot: "2", partner: "P1");
+            Is1Station last = station("Y", "10.98.0.70");
+            List<Is1Station> split = new() { first, between, second, last };
+            split.SetRedundantIs1Station();
+            split.Sort(new SortByIp());
+            split.SetIndices();
+
+            Assert.Equal(new[] { first, between, second, last }, split);
+            Assert.Equal(new[] { 0, 1, 0, 2 }, split.Select(x => x.Index));
         }
     }
 }

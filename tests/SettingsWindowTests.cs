@@ -413,9 +413,13 @@ namespace TaltaVo.Tests
                 fields["Codesys License"] = "licensed";
                 fields["Codesys Status"] = "Running";
                 fields["NTP static enable"] = true;
+                fields["NTP auto enable"] = true;
+                fields["Time Sync with PC enable"] = true;
             }
 
             Assert.True(MessageBoxes.Until(() => control<Label>(form, "lblCodesysLicense").Text == "licensed"));
+            Is1Station station = control<Is1Station>(form, "_is1Station");
+            Assert.True(station.NtpAuto && station.TimeSyncPc);
             Assert.Equal(new[] { "Running", "05.03.2024", "09:07:03" }, new[] { "lblCodesysStatus", "lblDate", "lblTime" }.Select(x => control<Label>(form, x).Text));
             Assert.False(control<Button>(form, "btnPcTimeSync").Enabled);
         }

@@ -20,6 +20,9 @@ namespace TaltaVo
         private System.Timers.Timer blinkTimer;
         private JsonSerializerOptions options;
         private int errCounterRefresh = 0;
+        // Expects month.week.day, e.g. "3.4.0" for month 3, week 4, Sunday. The month is 1..12
+        // and the day 0..6, as the tooltip describes.
+        private static readonly Regex dayFormat = new Regex("^([1-9]|10|11|12)\\.([1-5])\\.([0-6])$");
 
         public ChangeSettingsWindow(Is1Station is1Station, Point location, List<IPAddress> ips)
         {
@@ -226,11 +229,12 @@ namespace TaltaVo
 
             // AutoReset is off, so the timer fires once per arming. BlinkTimer_Elapsed re-enables
             // it after each successful re-send, and unchecking the box or closing the form disarms
-            // it.
+            // it. It runs on this form's thread, as it touches the check box and shows messages.
             double blinkdelay = 5; //s
             blinkTimer = new System.Timers.Timer(blinkdelay * 1000);
             blinkTimer.Elapsed += BlinkTimer_Elapsed;
             blinkTimer.AutoReset = false;
+            blinkTimer.SynchronizingObject = this;
         }
 
         /// <summary>
@@ -421,7 +425,7 @@ namespace TaltaVo
             btnReboot.Enabled = true;
         }
 
-        private void btnLogFile_Click(object sender, EventArgs e)
+        private async void btnLogFile_Click(object sender, EventArgs e)
         {
             btnLogFile.Enabled = false;
             // Refreshing is paused for the transfer and resumed on every path at the end.
@@ -486,8 +490,8 @@ namespace TaltaVo
                     {
                         StatusWindow statusWindow = new StatusWindow("Log file transfer started.\nPlease wait until the process is finished.", this.getCenter());
                         statusWindow.Show();
-                        getLogFileWebserver(folderBrowserDialog.SelectedPath);
-                        getEventHistory(folderBrowserDialog.SelectedPath);
+                        await getLogFileWebserver(folderBrowserDialog.SelectedPath);
+                        await getEventHistory(folderBrowserDialog.SelectedPath);
                         statusWindow.Close();
                         ProcessStartInfo startInfo = new ProcessStartInfo
                         {
@@ -505,8 +509,8 @@ namespace TaltaVo
                     }
                     else if (_is1Station.SameSubnet && _is1Station.SwVersion.CompareTo("V1.0.22-0001") >= 0)
                     {
-                        getLogFileWebserverV22(folderBrowserDialog.SelectedPath);
-                        getEventHistory(folderBrowserDialog.SelectedPath);
+                        await getLogFileWebserverV22(folderBrowserDialog.SelectedPath);
+                        await getEventHistory(folderBrowserDialog.SelectedPath);
                         ProcessStartInfo startInfo = new ProcessStartInfo
                         {
                             FileName = folderBrowserDialog.SelectedPath,
@@ -530,46 +534,60 @@ namespace TaltaVo
             refreshTimer.Start();
             btnLogFile.Enabled = true;
         }
-        private async void getLogFileWebserver(string path)
+        private async Task getLogFileWebserver(string path)
         {
-            using (var fileDownloader = new HttpClient())
+            try
             {
-                fileDownloader.Timeout = TimeSpan.FromSeconds(5);
-                var file = await fileDownloader.GetAsync(@"http://" + _is1Station.IpAddrSb + "/log.tar.gz");
-                using (var fs = File.Open(path + "/" + _is1Station.CpuSerialNumber + "_log.tar.gz", FileMode.Create))
+                using (var fileDownloader = new HttpClient())
                 {
-                    await file.Content.CopyToAsync(fs);
-                    if(Constants.DeveloperMode || Constants.ServiceMode)
+                    fileDownloader.Timeout = TimeSpan.FromSeconds(5);
+                    var file = await fileDownloader.GetAsync(@"http://" + _is1Station.IpAddrSb + "/log.tar.gz");
+                    using (var fs = File.Open(path + "/" + _is1Station.CpuSerialNumber + "_log.tar.gz", FileMode.Create))
                     {
-                        // The archive is extracted next to it only in developer or service mode.
-                        Tar.ExtractTarGz(file.Content.ReadAsStream(), path + "/" + _is1Station.CpuSerialNumber);
+                        await file.Content.CopyToAsync(fs);
+                        if(Constants.DeveloperMode || Constants.ServiceMode)
+                        {
+                            // The archive is extracted next to it only in developer or service mode.
+                            Tar.ExtractTarGz(file.Content.ReadAsStream(), path + "/" + _is1Station.CpuSerialNumber);
+                        }
                     }
                 }
             }
-        }
-        private async void getLogFileWebserverV22(string path)
-        {
-            using (var fileDownloader = new HttpClient())
+            catch (Exception ex)
             {
-                fileDownloader.Timeout = TimeSpan.FromSeconds(3);
-                var file0 = await fileDownloader.GetAsync(@"http://" + _is1Station.IpAddrSb + "/log0.txt");
-                var file1 = await fileDownloader.GetAsync(@"http://" + _is1Station.IpAddrSb + "/log1.txt");
-                var file2 = await fileDownloader.GetAsync(@"http://" + _is1Station.IpAddrSb + "/log2.txt");
-                using (var fs = File.Open(path + "/" + _is1Station.CpuSerialNumber + "_log0.txt", FileMode.Create))
-                {
-                    await file0.Content.CopyToAsync(fs);
-                }
-                using (var fs = File.Open(path + "/" + _is1Station.CpuSerialNumber + "_log1.txt", FileMode.Create))
-                {
-                    await file1.Content.CopyToAsync(fs);
-                }
-                using (var fs = File.Open(path + "/" + _is1Station.CpuSerialNumber + "_log2.txt", FileMode.Create))
-                {
-                    await file2.Content.CopyToAsync(fs);
-                }
+                Constants.Error("No valid response received!\nPlease try again!\n" + ex.Message);
             }
         }
-        private async void getEventHistory(string path)
+        private async Task getLogFileWebserverV22(string path)
+        {
+            try
+            {
+                using (var fileDownloader = new HttpClient())
+                {
+                    fileDownloader.Timeout = TimeSpan.FromSeconds(3);
+                    var file0 = await fileDownloader.GetAsync(@"http://" + _is1Station.IpAddrSb + "/log0.txt");
+                    var file1 = await fileDownloader.GetAsync(@"http://" + _is1Station.IpAddrSb + "/log1.txt");
+                    var file2 = await fileDownloader.GetAsync(@"http://" + _is1Station.IpAddrSb + "/log2.txt");
+                    using (var fs = File.Open(path + "/" + _is1Station.CpuSerialNumber + "_log0.txt", FileMode.Create))
+                    {
+                        await file0.Content.CopyToAsync(fs);
+                    }
+                    using (var fs = File.Open(path + "/" + _is1Station.CpuSerialNumber + "_log1.txt", FileMode.Create))
+                    {
+                        await file1.Content.CopyToAsync(fs);
+                    }
+                    using (var fs = File.Open(path + "/" + _is1Station.CpuSerialNumber + "_log2.txt", FileMode.Create))
+                    {
+                        await file2.Content.CopyToAsync(fs);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                Constants.Error("No valid response received!\nPlease try again!\n" + ex.Message);
+            }
+        }
+        private async Task getEventHistory(string path)
         {
             try
             {
@@ -630,9 +648,9 @@ namespace TaltaVo
                             {
                                 if (eventNode != null)
                                 {
-                                    // Each row lists that event's own values in its own key order,
-                                    // so columns line up only where events share the same key set.
-                                    builder.AppendLine(string.Join(";", eventNode.AsObject().Select(x => x.Value).ToList()));
+                                    // Each row lists that event's values in the header's order, with
+                                    // an empty field for a key that the event lacks.
+                                    builder.AppendLine(string.Join(";", attributes.Select(key => eventNode[key]).ToList()));
                                 }
                             }
                             File.WriteAllText(path + "/" + _is1Station.CpuSerialNumber + "_EventHistory.csv", builder.ToString());
@@ -725,7 +743,8 @@ namespace TaltaVo
             if (_is1Station.New)
             {
                 // Refreshing is paused during the change so periodic queries do not go to the
-                // address being replaced. It is restarted only on the success path.
+                // address being replaced. It is restarted once the change has ended, whatever its
+                // outcome.
                 refreshTimer.Stop();
                 IpSbStruct ipSbStruct = new IpSbStruct()
                 {
@@ -767,7 +786,6 @@ namespace TaltaVo
                         }).Wait();
                         statusWindow.Close();
                         Constants.Message("IP-SB address changed successfully.");
-                        refreshTimer.Start();
                     }
                     else
                     {
@@ -778,6 +796,7 @@ namespace TaltaVo
                 {
                     Constants.Error("No valid response received!\nPlease try again!");
                 }
+                refreshTimer.Start();
             }
             else
             {
@@ -1013,8 +1032,8 @@ namespace TaltaVo
 
         private void BlinkTimer_Elapsed(object? sender, System.Timers.ElapsedEventArgs e)
         {
-            // Re-sends the blink only while the box is still checked. This handler runs on a
-            // thread-pool thread because the System.Timers.Timer has no synchronizing object.
+            // Re-sends the blink only while the box is still checked. This handler runs on the
+            // form's thread, which the timer's synchronizing object gives it.
             if (chkBlink.Checked && sender != null)
             {
                 if (_is1Station.New)
@@ -1063,7 +1082,7 @@ namespace TaltaVo
             if (this.ValidateIPv4(txtIpSb.Text) && this._ips.IsIpAvailable(txtIpSb.Text) && txtIpSb.Text != _is1Station.IpAddrAs)
             {
                 lblIpSbNotValid.Visible = false;
-                btnSetIpSb.Enabled = true;
+                btnSetIpSb.Enabled = canSetIpSb();
             }
             else
             {
@@ -1077,7 +1096,7 @@ namespace TaltaVo
             if (this.ValidateSubnetMask(txtSubnetSb.Text))
             {
                 lblSubnetSbNotValid.Visible = false;
-                btnSetIpSb.Enabled = true;
+                btnSetIpSb.Enabled = canSetIpSb();
             }
             else
             {
@@ -1091,7 +1110,7 @@ namespace TaltaVo
             if (this.ValidateIPv4(txtGatewaySb.Text))
             {
                 lblGatewaySbNotValid.Visible = false;
-                btnSetIpSb.Enabled = true;
+                btnSetIpSb.Enabled = canSetIpSb();
             }
             else
             {
@@ -1109,7 +1128,7 @@ namespace TaltaVo
             if (this.ValidateIPv4(txtIpAs.Text) && this._ips.IsIpAvailable(txtIpAs.Text) && txtIpAs.Text != _is1Station.IpAddrSb)
             {
                 lblIpAsNotValid.Visible = false;
-                btnSetIpAs.Enabled = true;
+                btnSetIpAs.Enabled = canSetIpAs();
             }
             else
             {
@@ -1123,7 +1142,7 @@ namespace TaltaVo
             if (this.ValidateSubnetMask(txtSubnetAs.Text))
             {
                 lblSubnetAsNotValid.Visible = false;
-                btnSetIpAs.Enabled = true;
+                btnSetIpAs.Enabled = canSetIpAs();
             }
             else
             {
@@ -1137,7 +1156,7 @@ namespace TaltaVo
             if (this.ValidateIPv4(txtGatewayAs.Text))
             {
                 lblGatewayAsNotValid.Visible = false;
-                btnSetIpAs.Enabled = true;
+                btnSetIpAs.Enabled = canSetIpAs();
             }
             else
             {
@@ -1177,7 +1196,7 @@ namespace TaltaVo
             {
                 return false;
             }
-            var mask = Convert.ToString(IPAddress.NetworkToHostOrder(BitConverter.ToInt32(bytes, 0)), 2);
+            var mask = Convert.ToString(IPAddress.NetworkToHostOrder(BitConverter.ToInt32(bytes, 0)), 2).PadLeft(32, '0');
             var ones = mask.LastIndexOf('1');
             var zeros = mask.IndexOf('0');
 
@@ -1186,6 +1205,28 @@ namespace TaltaVo
                 return false;
             }
             return true;
+        }
+
+        /// <summary>
+        /// Each input check above enables its set button only when every field that the button
+        /// sends is valid and the station is not active in data exchange.
+        /// </summary>
+        private bool canSetIpSb()
+        {
+            return this.ValidateIPv4(txtIpSb.Text) && this._ips.IsIpAvailable(txtIpSb.Text) && txtIpSb.Text != _is1Station.IpAddrAs
+                && this.ValidateSubnetMask(txtSubnetSb.Text) && this.ValidateIPv4(txtGatewaySb.Text) && !(_is1Station.DataExchange && _is1Station.Active);
+        }
+
+        private bool canSetIpAs()
+        {
+            return this.ValidateIPv4(txtIpAs.Text) && this._ips.IsIpAvailable(txtIpAs.Text) && txtIpAs.Text != _is1Station.IpAddrSb
+                && this.ValidateSubnetMask(txtSubnetAs.Text) && this.ValidateIPv4(txtGatewayAs.Text) && !(_is1Station.DataExchange && _is1Station.Active);
+        }
+
+        private bool canSetTimeSettings()
+        {
+            return new[] { txtNtpIp1, txtNtpIp2, txtNtpIp3, txtNtpIp4 }.All(x => this.ValidateIPv4(x.Text))
+                && dayFormat.IsMatch(txtDaySaveStart.Text) && dayFormat.IsMatch(txtDaySaveEnd.Text);
         }
 
         #endregion
@@ -1761,7 +1802,7 @@ namespace TaltaVo
             if (this.ValidateIPv4(txtNtpIp1.Text))
             {
                 lblNtp1NotValid.Visible = false;
-                btnSetTimeSettings.Enabled = true;
+                btnSetTimeSettings.Enabled = canSetTimeSettings();
             }
             else
             {
@@ -1775,7 +1816,7 @@ namespace TaltaVo
             if (this.ValidateIPv4(txtNtpIp2.Text))
             {
                 lblNtp2NotValid.Visible = false;
-                btnSetTimeSettings.Enabled = true;
+                btnSetTimeSettings.Enabled = canSetTimeSettings();
             }
             else
             {
@@ -1789,7 +1830,7 @@ namespace TaltaVo
             if (this.ValidateIPv4(txtNtpIp3.Text))
             {
                 lblNtp3NotValid.Visible = false;
-                btnSetTimeSettings.Enabled = true;
+                btnSetTimeSettings.Enabled = canSetTimeSettings();
             }
             else
             {
@@ -1803,7 +1844,7 @@ namespace TaltaVo
             if (this.ValidateIPv4(txtNtpIp4.Text))
             {
                 lblNtp4NotValid.Visible = false;
-                btnSetTimeSettings.Enabled = true;
+                btnSetTimeSettings.Enabled = canSetTimeSettings();
             }
             else
             {
@@ -1814,13 +1855,10 @@ namespace TaltaVo
 
         private void txtDaySaveStart_TextChanged(object sender, EventArgs e)
         {
-            // Expects month.week.day, e.g. "3.4.0" for month 3, week 4, Sunday. The month is 1..12
-            // and the day 0..6, as the tooltip describes.
-            Regex dayFormat = new Regex("^([1-9]|10|11|12)\\.([1-5.])\\.([0-6])$");
             if (dayFormat.IsMatch(txtDaySaveStart.Text))
             {
                 lblDaySaveStartNotValid.Visible = false;
-                btnSetTimeSettings.Enabled = true;
+                btnSetTimeSettings.Enabled = canSetTimeSettings();
             }
             else
             {
@@ -1831,11 +1869,10 @@ namespace TaltaVo
 
         private void txtDaySaveEnd_TextChanged(object sender, EventArgs e)
         {
-            Regex dayFormat = new Regex("^([1-9]|10|11|12)\\.([1-5.])\\.([0-6])$");
             if (dayFormat.IsMatch(txtDaySaveEnd.Text))
             {
                 lblDaySaveEndNotValid.Visible = false;
-                btnSetTimeSettings.Enabled = true;
+                btnSetTimeSettings.Enabled = canSetTimeSettings();
             }
             else
             {

@@ -149,7 +149,10 @@ namespace TaltaVo.Tests
             Assert.False(btnSetIpSb.Enabled);
             txtIpSb.Text = "10.98.0.30";
             Assert.False(btnSetIpSb.Enabled);
+            control<TextBox>(form, "txtGatewaySb").Text = "10.98.0.2";
+            Assert.False(btnSetIpSb.Enabled);
 
+            txtIpSb.Text = "10.98.0.31";
             TextBox txtSubnetSb = control<TextBox>(form, "txtSubnetSb");
             txtSubnetSb.Text = "255.255.254.0";
             Assert.True(btnSetIpSb.Enabled);
@@ -202,6 +205,19 @@ namespace TaltaVo.Tests
             Directory.Delete(path, true);
         }
 
+        /// <summary>
+        /// Presses the button as a user does and waits until it is enabled again, when its job has
+        /// ended; every folder dialog gets path.
+        /// </summary>
+        private static List<string> pressAndWait(Button button, string path)
+        {
+            return MessageBoxes.Closing(() =>
+            {
+                button.PerformClick();
+                Assert.True(MessageBoxes.Until(() => button.Enabled));
+            }, dialog => MessageBoxes.Choose(dialog, path));
+        }
+
         [Fact]
         public void LogFilesOfOldStationsAreSavedFromTheirWebserverAndTheWindowStays()
         {
@@ -213,6 +229,8 @@ namespace TaltaVo.Tests
                 while (webserver.IsListening)
                 {
                     HttpListenerContext context = webserver.GetContext();
+                    // A station takes its time, so a download that nobody waits for is not there yet.
+                    Thread.Sleep(500);
                     string path = context.Request.Url.AbsolutePath;
                     byte[] body = Encoding.UTF8.GetBytes(path == "/User_History.json" ? "{\"data_set\":[{\"id\":1,\"event\":\"Station started\"}]}" : "content of " + path);
                     context.Response.OutputStream.Write(body, 0, body.Length);
@@ -231,13 +249,20 @@ namespace TaltaVo.Tests
             };
 
             ChangeSettingsWindow form = oldStation();
-            MessageBoxes.Closing(control<Button>(form, "btnLogFile").PerformClick, dialog => MessageBoxes.Choose(dialog, v25));
-            MessageBoxes.Closing(control<Button>(oldStation("V1.0.22-0004"), "btnLogFile").PerformClick, dialog => MessageBoxes.Choose(dialog, v22));
+            Button v22Button = control<Button>(oldStation("V1.0.22-0004"), "btnLogFile");
+            pressAndWait(control<Button>(form, "btnLogFile"), v25);
+            pressAndWait(v22Button, v22);
 
-            Assert.True(MessageBoxes.Until(() => expected.All(x => File.Exists(x.Key) && File.ReadAllText(x.Key).Replace("\r", "") == x.Value)));
-            Assert.True(control<Button>(form, "btnLogFile").Enabled);
+            Assert.All(expected, x => Assert.Equal(x.Value, File.ReadAllText(x.Key).Replace("\r", "")));
             Directory.Delete(v25, true);
             Directory.Delete(v22, true);
+
+            // A station whose webserver does not answer: the window says so and stays.
+            webserver.Stop();
+            string none = folder();
+            Assert.Contains(pressAndWait(v22Button, none), x => x.StartsWith("No valid response received!"));
+            Assert.Empty(Directory.GetFiles(none));
+            Directory.Delete(none);
         }
 
         [Fact]

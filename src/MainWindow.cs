@@ -86,8 +86,9 @@ namespace TaltaVo
 
                 List<Thread> threads = new();
 
-                // Send scanpacket from every adapter
-                foreach (IpAddressSubnet ipSubnet in selectedIps)
+                // Send scanpacket from every adapter. The loop runs over a copy, since a thread
+                // whose socket fails removes its adapter from selectedIps meanwhile.
+                foreach (IpAddressSubnet ipSubnet in selectedIps.ToList())
                 {
                     Thread t = new(() => scanDevices(ipSubnet, encryptedScanPacket));
                     t.Start();
@@ -107,6 +108,7 @@ namespace TaltaVo
             }
             catch (Exception)
             {
+                aes.Dispose();
                 Constants.Error("Sending scan request failed");
                 btnScan.Enabled = true;
                 btnScan.Focus();
@@ -120,9 +122,9 @@ namespace TaltaVo
                     aes.decrypt(out byte[] decrypted, encrypted);
                     byte[] decompressed = decrypted.decompress();
 
-                    // A reply is ASCII JSON whose "Data" property holds the station fields.
-                    var rootElement = JsonDocument.Parse(Encoding.ASCII.GetString(decompressed))
-                        .RootElement;
+                    // A reply is UTF-8 JSON whose "Data" property holds the station fields.
+                    using JsonDocument document = JsonDocument.Parse(Encoding.UTF8.GetString(decompressed));
+                    var rootElement = document.RootElement;
                     var data = rootElement.GetProperty("Data");
                     Is1Station? station = JsonSerializer.Deserialize<Is1Station>(data);
 
@@ -206,6 +208,7 @@ namespace TaltaVo
             }
             catch (Exception)
             {
+                aes.Dispose();
                 Constants.Error("Processing received data failed!");
                 is1Stations.Clear();
                 dgvStations.Rows.Clear();
@@ -262,7 +265,7 @@ namespace TaltaVo
             {
                 // An adapter whose socket fails is removed from selectedIps, so the later steps
                 // that use that list no longer see it.
-                selectedIps.Remove(ipSubnet);
+                lock (selectedIps) selectedIps.Remove(ipSubnet);
             }
         }
 
@@ -309,7 +312,7 @@ namespace TaltaVo
             }
             catch (Exception)
             {
-                selectedIps.Remove(ipSubnet);
+                lock (selectedIps) selectedIps.Remove(ipSubnet);
             }
         }
 
@@ -324,8 +327,12 @@ namespace TaltaVo
                 {
                     byte[] receivedBytes = client.EndReceive(ar, ref endPoint);
 
-                    responses.Add(receivedBytes);
-                    responseAdapters.Add(((UdpState)(ar.AsyncState)).localIp!);
+                    // Replies of several adapters arrive on pool threads at once.
+                    lock (responses)
+                    {
+                        responses.Add(receivedBytes);
+                        responseAdapters.Add(((UdpState)(ar.AsyncState)).localIp!);
+                    }
 
                     client.BeginReceive(new AsyncCallback(ReceiveCallback), (UdpState)(ar.AsyncState));
                 }
@@ -350,9 +357,12 @@ namespace TaltaVo
                     string receiveString = Encoding.ASCII.GetString(receivedBytes);
 
                     //Remove redundant stations
-                    if (!receivedStringsOld.Exists(x => x.Contains(receiveString)))
+                    lock (receivedStringsOld)
                     {
-                        receivedStringsOld.Add(receiveString);
+                        if (!receivedStringsOld.Exists(x => x.Contains(receiveString)))
+                        {
+                            receivedStringsOld.Add(receiveString);
+                        }
                     }
 
                     client.BeginReceive(new AsyncCallback(ReceiveCallbackOld), (UdpState)(ar.AsyncState));
@@ -563,8 +573,15 @@ namespace TaltaVo
             if (e.Control && e.KeyCode == Keys.C && dgvStations.CurrentCell != null)
             {
                 // Ctrl+C copies only the current cell's value; Handled stops the grid from doing
-                // its own copy as well.
-                Clipboard.SetText(dgvStations.CurrentCell.Value.ToString()!);
+                // its own copy as well. An empty cell gives the same error as the row menu's copy.
+                try
+                {
+                    Clipboard.SetText(dgvStations.CurrentCell.Value.ToString()!);
+                }
+                catch (Exception)
+                {
+                    Constants.Error("Error occured while copy contents to clipboard!");
+                }
                 e.Handled = true;
             }
         }

@@ -11,6 +11,7 @@ namespace TaltaVo {
                 var key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(subkey);
                 if (key is null) key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(subkey);
                 value = key?.GetValue(name);
+                key?.Dispose();
             }
             catch (Exception) { value = defaultValue; }
             if (value is null) value = defaultValue;
@@ -24,6 +25,7 @@ namespace TaltaVo {
                 var key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(subkey, true);
                 if (key is null) key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(subkey);
                 key?.SetValue(name, value!);
+                key?.Dispose();
             }
             catch (Exception exception) { }
         }

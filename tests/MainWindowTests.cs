@@ -30,12 +30,15 @@ namespace TaltaVo.Tests
         /// <summary>
         /// Opens the main window and scans. On the chosen adapter press-line-1 answers, twice,
         /// from that adapter's address, and remote-hall from 1.1.1.1, outside its subnet; both
-        /// take the password "right one".
+        /// take the password "right one". Before the chosen adapter come gone ones, adapters whose
+        /// address this machine no longer has, so that their sockets fail.
         /// </summary>
-        private DataGridView scan()
+        private DataGridView scan(int gone = 0)
         {
             window = open();
-            adapter = control<List<Constants.IpAddressSubnet>>(window, "selectedIps")[0].ipAddress;
+            List<Constants.IpAddressSubnet> selectedIps = control<List<Constants.IpAddressSubnet>>(window, "selectedIps");
+            adapter = selectedIps[0].ipAddress;
+            for (int i = 0; i < gone; i++) selectedIps.Insert(0, new() { ipAddress = IPAddress.Parse("198.51.100.1"), subnetMask = IPAddress.Parse("255.255.255.0") });
             JsonObject pressLine = new()
             {
                 ["CPU serial number"] = "00002580772", ["New"] = true, ["IP-SB address"] = adapter.ToString(), ["Subnet mask-SB"] = "255.255.255.0",
@@ -52,7 +55,7 @@ namespace TaltaVo.Tests
                 }
                 return new[] { pressLine, pressLine, remoteHall }.Select(x => Responder.Reply(request, x["CPU serial number"]!.GetValue<string>(), x.DeepClone()));
             }, adapter);
-            control<Button>(window, "btnScan").PerformClick();
+            Assert.Empty(MessageBoxes.Closing(control<Button>(window, "btnScan").PerformClick));
             return control<DataGridView>(window, "dgvStations");
         }
 
@@ -64,7 +67,7 @@ namespace TaltaVo.Tests
         [Fact]
         public void ScanShowsEachStationThatAnswersOnTheChosenAdapterOnceInIpOrder()
         {
-            DataGridView grid = scan();
+            DataGridView grid = scan(gone: 40);
 
             Assert.Equal("FFFF", requests[0]["Target"]!.GetValue<string>());
             Assert.Equal(new[] { "00002580860", "00002580772" }, grid.Rows.Cast<DataGridViewRow>().Select(x => x.Cells[1].Value));
@@ -72,6 +75,7 @@ namespace TaltaVo.Tests
                 new[] { 0, 3, 4, 5, 8, 13 }.Select(i => grid.Rows[1].Cells[i].Value));
             Assert.Equal(Color.Gray, grid.Rows[0].DefaultCellStyle.BackColor);
             Assert.Equal(Color.Empty, grid.Rows[1].DefaultCellStyle.BackColor);
+            Assert.Equal(new[] { adapter }, control<List<Constants.IpAddressSubnet>>(window!, "selectedIps").Select(x => x.ipAddress));
         }
 
         [Fact]
@@ -83,6 +87,10 @@ namespace TaltaVo.Tests
             grid.CurrentCell = grid.Rows[0].Cells[name];
             raise(grid, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.C));
             Assert.Equal("remote-hall", Clipboard.GetText());
+
+            grid.CurrentCell = grid.Rows[0].Cells[control<DataGridViewColumn>(window!, "dgvStationsColMacAs").Index];
+            Assert.Equal(new[] { "Error occured while copy contents to clipboard!" },
+                MessageBoxes.Closing(() => raise(grid, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.C))).Select(x => x.Split('\n')[0]));
 
             raise(grid, "OnCellMouseDown", new DataGridViewCellMouseEventArgs(name, 1, 5, 5, new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0)));
             ContextMenuStrip menu = grid.Rows[1].ContextMenuStrip!;

@@ -325,10 +325,10 @@ namespace TaltaVo
                 _hwRev = string.Empty;
             }
             _bplSerialNumber = extractInfoFromTelegram(is1Data, "BplSerial");
-            string tmpStr = extractInfoFromTelegram(is1Data, "ErrCode");
+            string errCodeStr = extractInfoFromTelegram(is1Data, "ErrCode");
             int errCode = 0;
             // A missing ErrCode counts as 0, which produces no error text.
-            if(tmpStr.IsNotNullOrEmpty()) errCode = System.Convert.ToInt32(tmpStr);
+            if(errCodeStr.IsNotNullOrEmpty()) errCode = System.Convert.ToInt32(errCodeStr);
             _errors = errCode2String(errCode);
             if (is1Data.Contains("Redundant Data"))
             {
@@ -378,7 +378,7 @@ namespace TaltaVo
             {
                 return "";
             }
-            char[] tmp = new char[4];
+            char[] digits = new char[4];
             uint sn_hi = 0, sn_lo = 0;
             int shift = 0;
 
@@ -387,21 +387,20 @@ namespace TaltaVo
             shift = 2;
             for (int i = 0; i < 3; i++)
             {
-                Array.Copy(sn, i * 3, tmp, 0, 3);
-                tmp[3] = '\0';
-                sn_hi += uint.Parse(new string(tmp)) << (shift * 8);
+                Array.Copy(sn, i * 3, digits, 0, 3);
+                digits[3] = '\0';
+                sn_hi += uint.Parse(new string(digits)) << (shift * 8);
                 shift--;
             }
             shift = 1;
             for (int i = 3; i < 5; i++)
             {
-                Array.Copy(sn, i * 3, tmp, 0, 3);
-                tmp[3] = '\0';
-                sn_lo |= uint.Parse(new string(tmp)) << (shift * 8);
+                Array.Copy(sn, i * 3, digits, 0, 3);
+                digits[3] = '\0';
+                sn_lo |= uint.Parse(new string(digits)) << (shift * 8);
                 shift--;
             }
-            string output = string.Format($"{sn_hi}{sn_lo:D4}").PadLeft(11, '0');
-            return output;
+            return $"{sn_hi}{sn_lo:D4}".PadLeft(11, '0');
         }
 
         /// <summary>
@@ -500,7 +499,6 @@ namespace TaltaVo
         /// </summary>
         public static byte[] prepareScan(string target = "FFFF")
         {
-            byte[] data;
             Is1Station is1Station = new Is1Station();
             JsonSerializerOptions options = new()
             {
@@ -509,8 +507,7 @@ namespace TaltaVo
             JsonElement jsonData = JsonSerializer.SerializeToElement(is1Station, options);
             cmdStruct cmd = new cmdStruct { cmd = is1Cmds.Scan, data = jsonData, target = target };
             string json = JsonSerializer.Serialize(cmd, options);
-            data = Encoding.UTF8.GetBytes(json);
-            return data;
+            return Encoding.UTF8.GetBytes(json);
         }
         /// <summary>
         /// Refreshes only the network, licence, NTP, time and state fields from a targeted scan.
@@ -723,22 +720,21 @@ namespace TaltaVo
             {
                 try
                 {
-                    IPEndPoint remoteEp = new IPEndPoint(IPAddress.Parse(IpAddrSb), 9802);
+                    IPEndPoint remoteEp = new IPEndPoint(IPAddress.Parse(IpAddrSb), Is1MulticastEndpoint.Port);
                     Byte[] data = udpClient.Receive(ref remoteEp);
-                    string msg = Convert.ToHexString(data);
 
-                    aesCtr256.decrypt(out byte[] decChiper, data);
-                    byte[] unData = Compression.decompress(decChiper);
+                    aesCtr256.decrypt(out byte[] decrypted, data);
+                    byte[] unData = Compression.decompress(decrypted);
 
-                    JsonElement tmp = JsonDocument.Parse(Encoding.UTF8.GetString(unData)).RootElement;
-                    string target = JsonSerializer.Deserialize<string>(tmp.GetProperty("Target"));
-                    JsonElement tmpCmd = tmp.GetProperty("Cmd");
-                    is1Cmds? rec_cmd = JsonSerializer.Deserialize<is1Cmds>(tmpCmd);
+                    JsonElement reply = JsonDocument.Parse(Encoding.UTF8.GetString(unData)).RootElement;
+                    string target = JsonSerializer.Deserialize<string>(reply.GetProperty("Target"));
+                    JsonElement replyCmd = reply.GetProperty("Cmd");
+                    is1Cmds? receivedCmd = JsonSerializer.Deserialize<is1Cmds>(replyCmd);
                     if (target == CpuSerialNumber)
                     {
-                        if (rec_cmd == cmd)
+                        if (receivedCmd == cmd)
                         {
-                            result = tmp.GetProperty("Data");
+                            result = reply.GetProperty("Data");
                             found = true;
                         }
                     }
@@ -782,12 +778,12 @@ namespace TaltaVo
                 UdpClient udpClient = new(local);
 
                 Task rxTask = Task.Run(() => receiveLogFile(ref udpClient, port, cancelToken, out answer));
-                IPEndPoint BroadcastEndpoint = new(Is1MulticastAddress, port);
+                IPEndPoint multicastEndpoint = new(Is1MulticastAddress, port);
                 string message = "123456\0";
                 byte[] sendBytes = Encoding.UTF8.GetBytes(message);
-                udpClient.Send(sendBytes, sendBytes.Length, BroadcastEndpoint);
+                udpClient.Send(sendBytes, sendBytes.Length, multicastEndpoint);
                 Thread.Sleep(50);
-                udpClient.Send(sendBytes, sendBytes.Length, BroadcastEndpoint);
+                udpClient.Send(sendBytes, sendBytes.Length, multicastEndpoint);
 
                 try
                 {
@@ -907,13 +903,12 @@ namespace TaltaVo
             string result = string.Empty;
             udpClient.Client.ReceiveTimeout = 200;
             bool found = false;
-            IPEndPoint remoteEp = new IPEndPoint(IPAddress.Parse(IpAddrSb), 9800);
+            IPEndPoint remoteEp = new IPEndPoint(IPAddress.Parse(IpAddrSb), Is1BroadcastEndpoint.Port);
             while (!found)
             {
                 try
                 {
                     Byte[] data = udpClient.Receive(ref remoteEp);
-                    string msg = Convert.ToHexString(data);
                     string telegram = Encoding.ASCII.GetString(data);
 
                     if (telegram.Contains(responsePrefix))

@@ -156,9 +156,7 @@ namespace TaltaVo
                     // socket, so that echo is skipped instead of being parsed as a station.
                     if (receivedString == "SynedorELNENEX\n") continue;
 
-                    Is1Station? station = new(receivedString);
-
-                    if (station == null) continue;
+                    Is1Station station = new(receivedString);
 
                     // Ignore multiple responses from the same ELNENEX+ station (CPU serial number as identifier)
                     if (is1Stations.Exists(x => x.CpuSerialNumber == station.CpuSerialNumber))
@@ -273,14 +271,12 @@ namespace TaltaVo
         {
             try
             {
-                ipSubnet.GetBroadcastAddress();
-
                 byte[] scanPacket = Encoding.UTF8.GetBytes("SynedorELNENEX\n");
 
                 // The socket is bound to this adapter on port 9801 and sends to port 9800, both on
                 // its own address and as a broadcast.
                 IPEndPoint outEndpoint = new(ipSubnet.ipAddress, 9801);
-                IPEndPoint inEndpointSource = new(ipSubnet.ipAddress, 9800);
+                IPEndPoint inEndpointSource = new(ipSubnet.ipAddress, Is1BroadcastEndpoint.Port);
 
                 UdpClient udpClient = new(outEndpoint);
                 udpClient.Client.ReceiveBufferSize = 102400;
@@ -296,12 +292,12 @@ namespace TaltaVo
                 udpClient.Send(scanPacket, scanPacket.Length, inEndpointSource);
                 udpClient.Send(scanPacket, scanPacket.Length, "255.255.255.255", 9801);
 
-                broadcastClient.Send(scanPacket, scanPacket.Length, "255.255.255.255", 9800);
+                broadcastClient.Send(scanPacket, scanPacket.Length, Is1BroadcastEndpoint);
                 broadcastClient.Send(scanPacket, scanPacket.Length, inEndpointSource);
 
                 Thread.Sleep(300);
                 udpClient.Send(scanPacket, scanPacket.Length, inEndpointSource);
-                broadcastClient.Send(scanPacket, scanPacket.Length, "255.255.255.255", 9800);
+                broadcastClient.Send(scanPacket, scanPacket.Length, Is1BroadcastEndpoint);
                 broadcastClient.Send(scanPacket, scanPacket.Length, inEndpointSource);
                 Thread.Sleep(300);
 
@@ -334,7 +330,7 @@ namespace TaltaVo
                         responseAdapters.Add(((UdpState)(ar.AsyncState)).localIp!);
                     }
 
-                    client.BeginReceive(new AsyncCallback(ReceiveCallback), (UdpState)(ar.AsyncState));
+                    client.BeginReceive(new AsyncCallback(ReceiveCallback), ar.AsyncState);
                 }
                 catch
                 {
@@ -365,7 +361,7 @@ namespace TaltaVo
                         }
                     }
 
-                    client.BeginReceive(new AsyncCallback(ReceiveCallbackOld), (UdpState)(ar.AsyncState));
+                    client.BeginReceive(new AsyncCallback(ReceiveCallbackOld), ar.AsyncState);
                 }
                 catch
                 {

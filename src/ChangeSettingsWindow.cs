@@ -125,23 +125,23 @@ namespace TaltaVo
             macHeaders.columnWithSpacing();
             macLabels.columnWithSpacing();
 
-            List<Control> opcuaHeaders = new List<Control>();
-            List<Control> opcuaLicenses = new List<Control>();
-            List<Control> opcuaStates = new List<Control>();
-            opcuaHeaders.Add(lblCodesysHeader);
-            opcuaHeaders.Add(lblEcoRtHeader);
-            opcuaHeaders.Add(lblOpcUaHeader);
-            opcuaLicenses.Add(lblCodesysLicense);
-            opcuaLicenses.Add(lblEcoRtLicense);
-            opcuaLicenses.Add(lblOpcUaLicense);
-            opcuaStates.Add(lblCodesysStatus);
-            opcuaStates.Add(lblEcoRtStatus);
-            opcuaStates.Add(lblOpcUaStatus);
-            opcuaLicenses.alignWithHorizontalSpacing(opcuaHeaders);
-            opcuaStates.alignWithHorizontalSpacing(opcuaLicenses);
-            opcuaHeaders.columnWithSpacing();
-            opcuaLicenses.columnWithSpacing();
-            opcuaStates.columnWithSpacing();
+            List<Control> swOptionHeaders = new List<Control>();
+            List<Control> swOptionLicenses = new List<Control>();
+            List<Control> swOptionStates = new List<Control>();
+            swOptionHeaders.Add(lblCodesysHeader);
+            swOptionHeaders.Add(lblEcoRtHeader);
+            swOptionHeaders.Add(lblOpcUaHeader);
+            swOptionLicenses.Add(lblCodesysLicense);
+            swOptionLicenses.Add(lblEcoRtLicense);
+            swOptionLicenses.Add(lblOpcUaLicense);
+            swOptionStates.Add(lblCodesysStatus);
+            swOptionStates.Add(lblEcoRtStatus);
+            swOptionStates.Add(lblOpcUaStatus);
+            swOptionLicenses.alignWithHorizontalSpacing(swOptionHeaders);
+            swOptionStates.alignWithHorizontalSpacing(swOptionLicenses);
+            swOptionHeaders.columnWithSpacing();
+            swOptionLicenses.columnWithSpacing();
+            swOptionStates.columnWithSpacing();
             btnAddLicense.setTopWithVerticalSpacing(lblOpcUaHeader, DefaultFont.Height);
 
             List<Control> ntpHeaders = new List<Control>();
@@ -800,13 +800,9 @@ namespace TaltaVo
             }
             else
             {
-                string Ip = txtIpSb.Text;
-                string Subnet = txtSubnetSb.Text; ;
-                string Gateway = txtGatewaySb.Text; ;
-                string Dhcp = cmbDhcpSb.Text;
                 // Older devices take a line-based text command. The tabs and newlines separate the
                 // fields, and the field labels are part of the device syntax.
-                string command = $"Change_IP:\nIP-Addr Service:\t{Ip}\nNetMask:\t{Subnet}\nDefault Gateway:\t{Gateway}\nDHCP:\t{Dhcp}\n";
+                string command = $"Change_IP:\nIP-Addr Service:\t{txtIpSb.Text}\nNetMask:\t{txtSubnetSb.Text}\nDefault Gateway:\t{txtGatewaySb.Text}\nDHCP:\t{cmbDhcpSb.Text}\n";
                 if (_is1Station.sendCommandOld(command, _is1Station.Rand).IsNotNullOrEmpty())
                 {
                     Constants.Message("IP-SB address changed successfully.");
@@ -1180,7 +1176,7 @@ namespace TaltaVo
                 return false;
             }
 
-            return splitValues.All(r => byte.TryParse(r, out byte tempForParsing));
+            return splitValues.All(r => byte.TryParse(r, out _));
         }
 
         private bool ValidateSubnetMask(string subnetMask)

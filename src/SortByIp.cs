@@ -30,7 +30,7 @@ internal class SortByIp : IComparer<Is1Station>
                 else
                 {
                     var sbip = string.Empty;
-                    var asip = string.Empty;
+                    var partnerSbip = string.Empty;
                     if (!string.IsNullOrEmpty(x.IpAddrSb))
                     {
                         sbip = padIp(x.IpAddrSb);
@@ -38,18 +38,18 @@ internal class SortByIp : IComparer<Is1Station>
 
                     if (!string.IsNullOrEmpty(x.RedundantIs1Station.IpAddrSb))
                     {
-                        asip = padIp(x.RedundantIs1Station.IpAddrSb);
+                        partnerSbip = padIp(x.RedundantIs1Station.IpAddrSb);
                     }
 
                     // Taking the smaller padded address gives both partners the same key against
                     // any third station.
-                    if (sbip.CompareTo(asip) < 0)
+                    if (sbip.CompareTo(partnerSbip) < 0)
                     {
                         xcip = sbip;
                     }
                     else
                     {
-                        xcip = asip;
+                        xcip = partnerSbip;
                     }
                 }
             }
@@ -76,7 +76,7 @@ internal class SortByIp : IComparer<Is1Station>
                 else
                 {
                     var sbip = string.Empty;
-                    var asip = string.Empty;
+                    var partnerSbip = string.Empty;
                     if (!string.IsNullOrEmpty(y.IpAddrSb))
                     {
                         sbip = padIp(y.IpAddrSb);
@@ -84,16 +84,16 @@ internal class SortByIp : IComparer<Is1Station>
 
                     if (!string.IsNullOrEmpty(y.RedundantIs1Station.IpAddrSb))
                     {
-                        asip = padIp(y.RedundantIs1Station.IpAddrSb);
+                        partnerSbip = padIp(y.RedundantIs1Station.IpAddrSb);
                     }
 
-                    if (sbip.CompareTo(asip) < 0)
+                    if (sbip.CompareTo(partnerSbip) < 0)
                     {
                         ycip = sbip;
                     }
                     else
                     {
-                        ycip = asip;
+                        ycip = partnerSbip;
                     }
                 }
             }

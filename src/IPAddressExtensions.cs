@@ -20,15 +20,15 @@ namespace TaltaVo
         /// <summary>
         /// Both addresses must have the same network part under the mask.
         /// </summary>
-        public static bool IsInSameSubnet(this IPAddress address2, IPAddress address, IPAddress subnetMask)
+        public static bool IsInSameSubnet(this IPAddress localAddress, IPAddress address, IPAddress subnetMask)
         {
-            byte[] bytes2 = address2.GetAddressBytes();
+            byte[] localBytes = localAddress.GetAddressBytes();
             byte[] bytes = address.GetAddressBytes();
             byte[] maskBytes = subnetMask.GetAddressBytes();
-            if (bytes2.Length != bytes.Length || bytes.Length != maskBytes.Length) return false;
+            if (localBytes.Length != bytes.Length || bytes.Length != maskBytes.Length) return false;
             for (int i = 0; i < bytes.Length; i++)
             {
-                if ((bytes2[i] & maskBytes[i]) != (bytes[i] & maskBytes[i])) return false;
+                if ((localBytes[i] & maskBytes[i]) != (bytes[i] & maskBytes[i])) return false;
             }
             return true;
         }
@@ -36,9 +36,9 @@ namespace TaltaVo
         /// <summary>
         /// A string that is no IP address is not in the subnet.
         /// </summary>
-        public static bool IsInSameSubnet(this IPAddress address2, string address, IPAddress subnetMask)
+        public static bool IsInSameSubnet(this IPAddress localAddress, string address, IPAddress subnetMask)
         {
-            return IPAddress.TryParse(address, out IPAddress? other) && IsInSameSubnet(address2, other, subnetMask);
+            return IPAddress.TryParse(address, out IPAddress? other) && IsInSameSubnet(localAddress, other, subnetMask);
         }
 
         /// <summary>

@@ -27,7 +27,7 @@ namespace TaltaVo {
                 key?.SetValue(name, value!);
                 key?.Dispose();
             }
-            catch (Exception exception) { }
+            catch (Exception) { }
         }
     }
 }

@@ -39,7 +39,7 @@ namespace TaltaVo.Tests
         /// A plain-text station on UDP 9800: answer gives the reply to each telegram, or null for
         /// none.
         /// </summary>
-        public Responder(Func<string, string?> answer) : this(9800, packet =>
+        public Responder(Func<string, string?> answer) : this(Constants.Is1BroadcastEndpoint.Port, packet =>
         {
             string? reply = answer(Encoding.ASCII.GetString(packet));
             return reply == null ? new List<byte[]>() : new List<byte[]> { Encoding.ASCII.GetBytes(reply) };

@@ -91,7 +91,7 @@ namespace TaltaVo.Stubs
         private static void listenOld()
         {
             List<Station> oldStations = stations.FindAll(x => !x.New);
-            UdpClient socket = new(new IPEndPoint(IPAddress.Any, 9800)) { EnableBroadcast = true };
+            UdpClient socket = new(new IPEndPoint(IPAddress.Any, Is1BroadcastEndpoint.Port)) { EnableBroadcast = true };
             const string header = "SynedorELNENEX\n";
             while (true)
             {

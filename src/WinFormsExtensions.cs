@@ -56,8 +56,8 @@ namespace TaltaVo {
             if (theseControls.Count != controls.Count) throw new ArgumentException("Count of both Lists has to be equal!", "controls");
             theseControls.alignWithHorizontalSpacing(controls);
             for (int i = 0; i < controls.Count; i++) {
-                var height = theseControls.ElementAt(i).Height > controls.ElementAt(i).Height ? theseControls.ElementAt(i) : controls.ElementAt(i);
-                (theseControls.ElementAt(i).Height > controls.ElementAt(i).Height ? controls.ElementAt(i) : theseControls.ElementAt(i)).alignMidPointVertical(height);
+                var taller = theseControls.ElementAt(i).Height > controls.ElementAt(i).Height ? theseControls.ElementAt(i) : controls.ElementAt(i);
+                (theseControls.ElementAt(i).Height > controls.ElementAt(i).Height ? controls.ElementAt(i) : theseControls.ElementAt(i)).alignMidPointVertical(taller);
             }
         }
         /// <summary>
